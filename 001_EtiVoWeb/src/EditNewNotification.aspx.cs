@@ -1,0 +1,107 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using EtiVo.Service.Api;
+namespace EtiVo.Web
+{
+	/// <summary>
+	/// Summary description for EditNewNotification.
+	/// </summary>
+	public class EditNewNotification : SessionUserBase
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			string id = Request.QueryString["nid"];
+			string title = Request.QueryString["ShowName"];
+			string episode = Request.QueryString["episode"];
+			string notificationOptions = Request.QueryString["notificationOptions"];
+			string active = Request.QueryString["active"];
+			string email = Request.QueryString["email"];
+			string channel = Request.QueryString["channel"];
+
+			string redirectQueryString = string.Format(System.Globalization.CultureInfo.InvariantCulture,"EditNotification.aspx?{0}={1}","nid",System.Web.HttpUtility.UrlEncode(Request.QueryString["nid"]));
+
+			string errorMessage = null;
+			if(title == null || title == string.Empty)
+			{
+				if(episode == null || episode == string.Empty)
+				{
+					if(channel == null || channel == string.Empty)
+					{
+						errorMessage = "Atleast one of Show Name, Episode or Channel needs to contain data.";
+					}
+				}
+			}
+			if(email == null || email == string.Empty)
+			{
+				errorMessage = "The email field cannot be empty.";
+			}
+
+			if(errorMessage == null)
+			{
+				EtiVoServer api = this.CreateEtiVoServer();
+				try
+				{
+					if(id == null ||  id == string.Empty)
+					{
+						NotificationCodeResult result = (NotificationCodeResult)api.CreateNotification();
+						id = result.Id;
+					}
+			
+					CodeResult codeResult = 
+						(CodeResult)api.SetNotificationValue(id,"TITLE",title);
+					codeResult = 
+						(CodeResult)api.SetNotificationValue(id,"EPISODENAME",episode);
+					codeResult = 
+						(CodeResult)api.SetNotificationValue(id,"CHANNEL",channel);
+					codeResult = 
+						(CodeResult)api.SetNotificationValue(id,"Email",email);
+					codeResult = 
+						(CodeResult)api.SetNotificationValue(id,"Active",active.ToString());
+					if(notificationOptions != null && notificationOptions != string.Empty)
+					{
+						codeResult = 
+							(CodeResult)api.SetNotificationValue(id,"OPTIONS",notificationOptions);
+					}
+
+					Response.Redirect("NotificationList.aspx",true);
+				}
+				finally
+				{
+					if(api != null)
+					{
+						api.Dispose();
+					}
+				}
+			}
+			else if(errorMessage != null)
+			{
+				string newUrl = string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}&{1}={2}",redirectQueryString,"msg",System.Web.HttpUtility.UrlEncode(errorMessage));
+				Response.Redirect(newUrl,true);
+			}
+		}
+
+		protected override void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+	}
+
+}
