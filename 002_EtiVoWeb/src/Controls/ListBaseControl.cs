@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.UI;
-using Bitter.EtiVo.Common;
 using EtiVo.Service.Api;
 using System.Collections;
 
