@@ -291,8 +291,8 @@ namespace EtiVo.Web
 
 			if (AllowSorting)
 			{
-				string link = string.Format(CultureInfo.InvariantCulture, "{0}?{1}={2}", 
-					TargetPage, "sort", HttpUtility.UrlEncode(name));
+				string link = string.Format(CultureInfo.InvariantCulture, "{0}{3}{1}={2}", 
+					TargetPage, "sort", HttpUtility.UrlEncode(name), TargetPage.IndexOf('?') < 0 ? "?" : "&");
 				ret = GetCell(name, link, "th");
 			}
 			else
