@@ -133,7 +133,9 @@ namespace EtiVo.Web.Tests
 	/// <summary>One site on the sample data, shared by the tests that leave it as they found it.</summary>
 	public class SampleSite : IDisposable
 	{
-		public readonly Site Site = new Site(Site.SampleData.Replace("<ServerVersion>2.1.3.0<", "<ServerVersion>9.8.7.6<"));
+		public readonly Site Site = new Site(Site.SampleData.Replace("<ServerVersion>2.1.3.0<", "<ServerVersion>9.8.7.6<").Replace("Progress=\"0%\">",
+			"Progress=\"0%\"><Show><ShowName>Failed-2</ShowName><Title>Nova</Title><ItemStatus>Failed</ItemStatus>"
+			+ "<ExtraInfo>The recording was cut short because the disk filled up at 80%.</ExtraInfo></Show>"));
 
 		public void Dispose()
 		{

@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="ShowOperation.cs" AutoEventWireup="false" Inherits="EtiVo.Web.ShowOperation" %>
