@@ -19,10 +19,6 @@ namespace EtiVo.Web
 		protected System.Web.UI.HtmlControls.HtmlInputText filterTitle;
 		protected System.Web.UI.HtmlControls.HtmlInputText filterEpisode;
 		protected System.Web.UI.HtmlControls.HtmlInputText filterChannel;
-		protected System.Web.UI.HtmlControls.HtmlInputText filterairstart;
-		protected System.Web.UI.HtmlControls.HtmlInputText filtercompend;
-		protected System.Web.UI.HtmlControls.HtmlInputText filterairend;
-		protected System.Web.UI.HtmlControls.HtmlInputText filtercompstart;
 		protected System.Web.UI.HtmlControls.HtmlSelect active;
 		protected System.Web.UI.HtmlControls.HtmlInputText filterAirStart;
 		protected System.Web.UI.HtmlControls.HtmlInputText filterAirEnd;
@@ -60,7 +56,7 @@ namespace EtiVo.Web
 				Utils.FillSelectWithWmeFiles(api,this.wmefile,true);
 				Utils.FillSelectWithSources(api,this.sourceName,true);
 				
-				if(idValue != null)
+				if(!Utils.IsNullOrEmpty(idValue))
 				{
 					this.id.Value = idValue;
 			

@@ -32,7 +32,7 @@ namespace EtiVo.Web
 			this.message.Visible = messageValue != null;
 			this.message.InnerText = messageValue;
 			
-			if(idValue != null)
+			if(!Utils.IsNullOrEmpty(idValue))
 			{
 				this.nid.Value = idValue;
 			

@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="EditNewAutoTiVo.aspx.cs" AutoEventWireup="false" Inherits="EtiVo.Web.EditNewAutoTiVo" %>

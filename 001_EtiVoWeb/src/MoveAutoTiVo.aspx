@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="MoveAutoTiVo.aspx.cs" AutoEventWireup="false" Inherits="EtiVo.Web.MoveAutoTiVo" %>

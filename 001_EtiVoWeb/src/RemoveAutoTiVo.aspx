@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="RemoveAutoTiVo.cs" AutoEventWireup="false" Inherits="EtiVo.Web.RemoveAutoTiVo" %>

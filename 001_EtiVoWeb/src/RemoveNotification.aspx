@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="RemoveNotification.cs" AutoEventWireup="false" Inherits="EtiVo.Web.RemoveNotification" %>
