@@ -36,4 +36,4 @@ nginx_pid=$!
 trap 'kill $mono_pid $nginx_pid 2>/dev/null; wait; rm -rf "$tmp"' EXIT
 trap 'exit 0' INT TERM
 echo "EtiVo web: http://127.0.0.1:$PORT/EtiVoStatus.aspx"
-wait
+wait -n

@@ -37,6 +37,11 @@ namespace EtiVo.Web{
 					}
 				}
 			}
+			catch (System.Threading.ThreadAbortException)
+			{
+				// The redirect above ends the request; it is not a failure of the server.
+				throw;
+			}
 			catch
 			{
 				if (!Config.RedirectToService)

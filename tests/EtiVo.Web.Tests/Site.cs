@@ -83,6 +83,11 @@ namespace EtiVo.Web.Tests
 			}
 		}
 
+		public string Url(string path)
+		{
+			return baseUrl + path;
+		}
+
 		/// <summary>Sends one request; form fields make it a POST, a cookie goes along as given.</summary>
 		public HttpResponseMessage Send(string path, IDictionary<string, string> form = null, string cookie = null)
 		{
@@ -91,6 +96,11 @@ namespace EtiVo.Web.Tests
 				request.Content = new FormUrlEncodedContent(form);
 			if (cookie != null)
 				request.Headers.Add("Cookie", cookie);
+			return Send(request);
+		}
+
+		public HttpResponseMessage Send(HttpRequestMessage request)
+		{
 			return client.SendAsync(request).Result;
 		}
 

@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="ServiceOperation.cs" AutoEventWireup="false" Inherits="EtiVo.Web.ServiceOperation" %>

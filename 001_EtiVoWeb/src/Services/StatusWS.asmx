@@ -1,0 +1,1 @@
+<%@ WebService Language="c#" Codebehind="StatusWS.cs" Class="EtiVo.Web.Services.StatusWS" %>
