@@ -50,8 +50,8 @@ namespace EtiVo.Service.Api
 	public class EtiVoServer : IDisposable
 	{
 		public const int InvalidQueryNumber = -1;
-		public const int CodeQueued = 101;
-		public const int CodeFailed = 1;
+		const int CodeQueued = 101;
+		const int CodeFailed = 1;
 
 		public class ServerException : Exception
 		{
