@@ -186,10 +186,13 @@ namespace EtiVo.Service.Api
 			return type == ShowType.Completed || item.ShowType == (type == ShowType.Tv ? ShowType.Episode : type);
 		}
 
-		static QueueListResult ToList(IEnumerable<ShowQueueItem> items)
+		static T ListOf<T>(System.Collections.IEnumerable items) where T : ListResult, new()
 		{
-			QueueListResult result = new QueueListResult();
-			result.List.AddRange(items.ToList());
+			T result = new T();
+			foreach (object item in items)
+			{
+				result.List.Add(item);
+			}
 			return result;
 		}
 
@@ -206,7 +209,7 @@ namespace EtiVo.Service.Api
 		{
 			lock (sync)
 			{
-				return ToList(With(ShowQueueItem.Status.Complete));
+				return ListOf<QueueListResult>(With(ShowQueueItem.Status.Complete));
 			}
 		}
 
@@ -214,7 +217,7 @@ namespace EtiVo.Service.Api
 		{
 			lock (sync)
 			{
-				return ToList(With(ShowQueueItem.Status.Complete).Where(i => i.ShowName == showName));
+				return ListOf<QueueListResult>(With(ShowQueueItem.Status.Complete).Where(i => i.ShowName == showName));
 			}
 		}
 
@@ -225,7 +228,7 @@ namespace EtiVo.Service.Api
 				IEnumerable<ShowQueueItem> items = With(ShowQueueItem.Status.Complete).Where(i =>
 					(title == null || i.Title == title) && (episode == null || i.Episode == episode)
 					&& (state == InvalidQueryNumber || (int)i.ItemStatus == state));
-				return ToList(Page(Sort(items, sortBy, ascending), from, count));
+				return ListOf<QueueListResult>(Page(Sort(items, sortBy, ascending), from, count));
 			}
 		}
 
@@ -234,7 +237,7 @@ namespace EtiVo.Service.Api
 			lock (sync)
 			{
 				IEnumerable<ShowQueueItem> items = With(ShowQueueItem.Status.Complete).Where(i => OfType(i, p.ShowType));
-				return ToList(Page(Sort(items, p.SortBy, false), p.FromIndex, p.Count));
+				return ListOf<QueueListResult>(Page(Sort(items, p.SortBy, false), p.FromIndex, p.Count));
 			}
 		}
 
@@ -269,7 +272,7 @@ namespace EtiVo.Service.Api
 		{
 			lock (sync)
 			{
-				return ToList(With(ShowQueueItem.Status.Complete).Where(i =>
+				return ListOf<QueueListResult>(With(ShowQueueItem.Status.Complete).Where(i =>
 					Contains(i.Title, text) || Contains(i.Episode, text) || Contains(i.Description, text)));
 			}
 		}
@@ -290,9 +293,7 @@ namespace EtiVo.Service.Api
 				{
 					key = t => t.Count;
 				}
-				TitleListResult result = new TitleListResult();
-				result.List.AddRange((p.Ascending ? titles.OrderBy(key) : titles.OrderByDescending(key)).ToList());
-				return result;
+				return ListOf<TitleListResult>(p.Ascending ? titles.OrderBy(key) : titles.OrderByDescending(key));
 			}
 		}
 
@@ -302,7 +303,7 @@ namespace EtiVo.Service.Api
 		{
 			lock (sync)
 			{
-				return ToList(With(ShowQueueItem.Status.QUEUED, ShowQueueItem.Status.ENCODING));
+				return ListOf<QueueListResult>(With(ShowQueueItem.Status.QUEUED, ShowQueueItem.Status.ENCODING));
 			}
 		}
 
@@ -310,7 +311,7 @@ namespace EtiVo.Service.Api
 		{
 			lock (sync)
 			{
-				return ToList(With(ShowQueueItem.Status.Complete, ShowQueueItem.Status.Failed));
+				return ListOf<QueueListResult>(With(ShowQueueItem.Status.Complete, ShowQueueItem.Status.Failed));
 			}
 		}
 
@@ -318,7 +319,7 @@ namespace EtiVo.Service.Api
 		{
 			lock (sync)
 			{
-				return ToList(With(ShowQueueItem.Status.NotQueued));
+				return ListOf<QueueListResult>(With(ShowQueueItem.Status.NotQueued));
 			}
 		}
 
@@ -327,7 +328,7 @@ namespace EtiVo.Service.Api
 			lock (sync)
 			{
 				string source = videoSource ?? data.Sources[0].Name;
-				return ToList(With(ShowQueueItem.Status.NotQueued).Where(i => sourceOf[i.ShowName] == source
+				return ListOf<QueueListResult>(With(ShowQueueItem.Status.NotQueued).Where(i => sourceOf[i.ShowName] == source
 					&& (string.IsNullOrEmpty(text) || Contains(i.ShowName, text) || Contains(i.Title, text))));
 			}
 		}
@@ -412,9 +413,7 @@ namespace EtiVo.Service.Api
 		{
 			lock (sync)
 			{
-				VideoSourceListResult result = new VideoSourceListResult();
-				result.List.AddRange(data.Sources);
-				return result;
+				return ListOf<VideoSourceListResult>(data.Sources);
 			}
 		}
 
@@ -422,9 +421,7 @@ namespace EtiVo.Service.Api
 		{
 			lock (sync)
 			{
-				EncoderSettingListResult result = new EncoderSettingListResult();
-				result.List.AddRange(data.EncoderSettings);
-				return result;
+				return ListOf<EncoderSettingListResult>(data.EncoderSettings);
 			}
 		}
 
@@ -476,13 +473,11 @@ namespace EtiVo.Service.Api
 		{
 			lock (sync)
 			{
-				AutoTiVoListResult result = new AutoTiVoListResult();
 				for (int i = 0; i < data.AutoTiVo.Count; i++)
 				{
 					data.AutoTiVo[i].Index = i;
 				}
-				result.List.AddRange(data.AutoTiVo);
-				return result;
+				return ListOf<AutoTiVoListResult>(data.AutoTiVo);
 			}
 		}
 
@@ -554,9 +549,7 @@ namespace EtiVo.Service.Api
 		{
 			lock (sync)
 			{
-				NotificationListResult result = new NotificationListResult();
-				result.List.AddRange(data.Notifications);
-				return result;
+				return ListOf<NotificationListResult>(data.Notifications);
 			}
 		}
 
