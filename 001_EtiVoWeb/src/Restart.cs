@@ -32,6 +32,10 @@ namespace EtiVo.Web
 						break;
 					}
 				}
+				catch (System.Threading.ThreadAbortException)
+				{
+					throw;
+				}
 				catch
 				{
 					System.Threading.Thread.Sleep(1000);
