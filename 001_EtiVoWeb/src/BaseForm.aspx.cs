@@ -177,6 +177,10 @@ namespace EtiVo.Web{
 					}
 				}
 			}
+			catch (System.Threading.ThreadAbortException)
+			{
+				throw;
+			}
 			catch
 			{
 				// When RedirectToService is false the error is rethrown and shown as-is; otherwise
