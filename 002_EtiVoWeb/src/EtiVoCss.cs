@@ -48,7 +48,7 @@ namespace EtiVo.Web
       public static string CellDetail = "EtiVoTableCellDetail";
       public static string CellHeader = "EtiVoTableCellHeader";
       public static string Detail = "EtiVoTableDetail";
-      public static string Header = "EtIVoTableHeader";
+      public static string Header = "EtiVoTableHeader";
       public GenericTable()
       {
        

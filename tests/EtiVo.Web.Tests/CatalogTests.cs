@@ -67,6 +67,8 @@ namespace EtiVo.Web.Tests
 			Assert.Matches(">Lost</span></td><td [^>]*><span [^>]*>3</span>", first);
 			string episode = "title=\"([^\"]*)\" class=\"EtiVoShowTableDetailEpisode ";
 			Assert.Equal(new[] { "Origins", "Walkabout", "Tabula Rasa", "Pilot" }, All(first, episode));
+			Assert.Contains("class=\"EtiVoTitleTableHeaderTitle EtiVoTitleTableHeader EtiVoTableHeader\"", first);
+			Assert.Contains("<a id=\"NextButton\" onclick=\"__doPostBack(&#39;recentTvShowList&#39;,&#39;NextPage&#39;);return false;\"", first);
 
 			Dictionary<string, string> form = Site.HiddenFields(first);
 			form["__EVENTTARGET"] = "recentTvShowList";

@@ -80,8 +80,8 @@ namespace EtiVo.Web.Controls
         Utils.SetSize(logoFiller, width, height);
       }
 
-      // Throws DivideByZeroException when no options have been added.
-      int cellWidth = 100 / this.MenuOptions.Count;
+      // 100 when no options have been added.
+      int cellWidth = this.MenuOptions.Count == 0 ? 100 : 100 / this.MenuOptions.Count;
 
 
       foreach (MenuOptionBase menuOption in this.MenuOptions)

@@ -315,7 +315,7 @@ namespace EtiVo.Web.Controls
 
 			//IF IE 5.5 Browser Type = 1, Netscape 5 = Type 0 , < 5 version Netscape or ie = type 2
 			//Need Special PNG transparency rendering on IE 5.5 +
-			if (bc.Browser.ToLower() == "ie" & decimal.Parse(bc.Version) >= 5.5m)
+			if (bc.Browser.ToLower() == "ie" && decimal.Parse(bc.Version) >= 5.5m)
 			{
 				return 1;
 			}
@@ -323,7 +323,7 @@ namespace EtiVo.Web.Controls
 			{
 				return 2;
 			}
-			if (bc.Browser.ToLower() == "ie" & decimal.Parse(bc.Version) < 5.5m)
+			if (bc.Browser.ToLower() == "ie" && decimal.Parse(bc.Version) < 5.5m)
 			{
 				return 2;
 			}

@@ -96,7 +96,9 @@ namespace EtiVo.Web.Controls
 		{
 			// The tag is opened by hand and closed with a plain ">" below, so every attribute must
 			// be written between these two points.
-			output.WriteBeginTag("img");
+			output.WriteBeginTag("input");
+			output.WriteAttribute("type", "image");
+			output.WriteAttribute("name", UniqueID);
 			RenderBasicAttributes(output);
 
 			// Values other than 0, 1 and 2 write no src or size at all, only the basic attributes
@@ -343,7 +345,7 @@ namespace EtiVo.Web.Controls
 			int SupportType = 0;
 
 			// IE 5.5 and above
-			if(bc.Browser.ToLower() == "ie" & Decimal.Parse(bc.Version) >= 5.5m)
+			if(bc.Browser.ToLower() == "ie" && Decimal.Parse(bc.Version) >= 5.5m)
 			{
 				return 1;
 			}
@@ -357,7 +359,7 @@ namespace EtiVo.Web.Controls
 			//IE versions lower than 5.5 will get straight html UNLESS 
 			//an AlternateImageURL is set then IE5.01 will get that image
 			//as alternate due to bugs with transparent gifs and standard html pages
-			if(bc.Browser.ToLower() == "ie" & Decimal.Parse(bc.Version) < 5.5m)
+			if(bc.Browser.ToLower() == "ie" && Decimal.Parse(bc.Version) < 5.5m)
 			{
 				return 2;
 			}

@@ -455,13 +455,13 @@ namespace EtiVo.Web.Controls
                 m_prevButton.Text = "Prev";
                 m_prevButton.ID = "PrevButton";
                 // Clicks post back to this control with the message as argument, handled by
-                // RaisePostBackEvent.
-                m_prevButton.Attributes["onclick"] = Page.GetPostBackClientEvent(this, PrevPageMessage);
+                // RaisePostBackEvent; the link's own postback is cancelled.
+                m_prevButton.Attributes["onclick"] = Page.GetPostBackClientEvent(this, PrevPageMessage) + ";return false;";
 
                 m_nextButton = new LinkButton();
                 m_nextButton.Text = "Next";
                 m_nextButton.ID = "NextButton";
-                m_nextButton.Attributes["onclick"] = Page.GetPostBackClientEvent(this, NextPageMessage);
+                m_nextButton.Attributes["onclick"] = Page.GetPostBackClientEvent(this, NextPageMessage) + ";return false;";
                 div.Controls.Add(m_prevButton);
                 div.Controls.Add(m_nextButton);
             }
