@@ -138,7 +138,7 @@ namespace EtiVo.Web{
 		{
 			get
 			{
-				// Created on first use and kept for the life of the page.
+				// Created on first use and kept for the life of the page; disposed in OnUnload.
 				if (m_server == null)
 				{
 					m_server = CreateEtiVoServer();
@@ -148,6 +148,16 @@ namespace EtiVo.Web{
 		}
 
 		#endregion
+
+		protected override void OnUnload(EventArgs e)
+		{
+			if (m_server != null)
+			{
+				m_server.Dispose();
+			}
+			base.OnUnload(e);
+		}
+
 		protected bool SkipReadyCheck
 		{
 			get
@@ -171,6 +181,7 @@ namespace EtiVo.Web{
 					Eti.StatusResult result = (Eti.StatusResult)server.GetStatus();
 					if (!result.IsReady)
 					{
+						server.Dispose();
 						// Passing true ends the response, so the rest of the page does not run
 						// when the service is not ready.
 						Response.Redirect("EtiVoNotReady.aspx", true);
@@ -183,6 +194,10 @@ namespace EtiVo.Web{
 			}
 			catch
 			{
+				if (server != null)
+				{
+					server.Dispose();
+				}
 				// When RedirectToService is false the error is rethrown and shown as-is; otherwise
 				// the user is sent to ServiceDown.aspx.
 				if (!Config.RedirectToService)

@@ -66,7 +66,7 @@ namespace EtiVo.Web
 				}
 
 				result = result.Trim();
-				lnk.InnerText = System.Web.HttpUtility.HtmlEncode(result);
+				lnk.InnerText = result;
 				lnk.HRef = string.Format("http://www.imdb.com/find?q={0}&nm=on",System.Web.HttpUtility.UrlEncode(result));
 				cell.Controls.Add(lnk);
 				if(str != coll[coll.Count-1])
@@ -170,11 +170,11 @@ namespace EtiVo.Web
 					{
 						HtmlTableRow row = new HtmlTableRow();
 						HtmlTableCell cell = new HtmlTableCell();
-						cell.InnerText = System.Web.HttpUtility.HtmlEncode(file.FormatName);
+						cell.InnerText = file.FormatName;
 						cell.Attributes["Class"] = "LinkTableTd";
 						row.Cells.Add(cell);
 						cell = new HtmlTableCell();
-						cell.InnerText = System.Web.HttpUtility.HtmlEncode(file.EncoderSettingsDescription);
+						cell.InnerText = file.EncoderSettingsDescription;
 						cell.Attributes["Class"] = "LinkTableTd";
 						row.Cells.Add(cell);
 						cell = new HtmlTableCell();

@@ -56,11 +56,11 @@ namespace EtiVo.Web
 		        // Bind TiVo Titles
 
                 EtiVo.Service.Api.TitleListResult titles = (EtiVo.Service.Api.TitleListResult)server.GetTitles();
-		        SortedList sortedTitles = new SortedList(CaseInsensitiveComparer.DefaultInvariant);
+		        SortedList sortedTitles = new SortedList(StringComparer.InvariantCulture);
 
 		        foreach (EtiVo.Service.Api.TitleItem item in titles.List)
 		        {
-                    sortedTitles.Add(Utils.KeyFromTitle(item.Title), item.Title);
+                    sortedTitles[Utils.KeyFromTitle(item.Title)] = item.Title;
                 }
 
 		        HtmlGenericControl header;

@@ -52,12 +52,13 @@ namespace EtiVo.Web
 
             HtmlTableCell tabCell = AddRow(table, "Title", "filtertitle");
             HtmlSelect selectName = new HtmlSelect();
+            selectName.ID = "filtertitle";
             EtiVo.Service.Api.TitleListResult titleResult = (EtiVo.Service.Api.TitleListResult) server.GetTitles();
             foreach (EtiVo.Service.Api.TitleItem item in titleResult.List)
             {
-                AddOption(selectName, item.Title, "");
+                AddOption(selectName, item.Title, item.Title);
             }
-            tabCell.InnerHtml += "<br>";
+            tabCell.Controls.Add(new System.Web.UI.LiteralControl("<br>"));
             tabCell.Controls.Add(selectName);
 
             AddRow(table, "Episode", "filterepisode");
@@ -80,6 +81,7 @@ namespace EtiVo.Web
                 tabCell.Controls.Add(selectName);
                 row.Cells.Add(tabCell);
             }
+            container.Controls.Add(table);
         }
     }
 

@@ -95,7 +95,7 @@ namespace EtiVo.Web
                     bool chosen = string.Compare(videoSource, item.Name, true) == 0;
                     HtmlTableRow row = new HtmlTableRow();
                     videoSourcesTable.Rows.Add(row);
-                    string link = string.Format("FindShowsToEncode.aspx?{0}={1}", "VideoSource", item.Name);
+                    string link = string.Format("FindShowsToEncode.aspx?{0}={1}", "VideoSource", HttpUtility.UrlEncode(item.Name));
                     row.Cells.Add(ModifyCell(Utils.GetCell(item.Name, link), chosen));
                     row.Cells.Add(ModifyCell(Utils.GetCell(item.Type), chosen));
                     HtmlTableCell cell = (ModifyCell(Utils.GetCell(item.SourceStatus.ToString()), chosen));

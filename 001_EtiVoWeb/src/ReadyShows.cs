@@ -552,7 +552,7 @@ namespace EtiVo.Web
 			}
 			set
 			{
-				this.m_orderByField = (value != null && Enum.IsDefined(typeof(OrderBy), value)) ?
+				this.m_orderByField = (value != null && Array.Exists(Enum.GetNames(typeof(OrderBy)), name => string.Compare(name, value, true, CultureInfo.InvariantCulture) == 0)) ?
 					(OrderBy)Enum.Parse(typeof(OrderBy), value, true) : OrderBy.Complete;
 			}
 		}

@@ -26,7 +26,7 @@ namespace EtiVo.Web
 			{
 				try
 				{
-					using (EtiVo.Service.Api.EtiVoServer server = CreateEtiVoServer())
+					using (EtiVo.Service.Api.EtiVoServer server = Utils.CreateEtiVoServer())
 					{
 						Response.Redirect("EtiVoStatus.aspx");
 						break;

@@ -33,6 +33,7 @@ namespace EtiVo.Web{
 					Eti.StatusResult result = (Eti.StatusResult)server.GetStatus();
 					if (!result.IsReady)
 					{
+						server.Dispose();
 						Response.Redirect("EtiVoNotReady.aspx", true);
 					}
 				}
@@ -44,6 +45,10 @@ namespace EtiVo.Web{
 			}
 			catch
 			{
+				if (server != null)
+				{
+					server.Dispose();
+				}
 				if (!Config.RedirectToService)
 				{
 					throw;

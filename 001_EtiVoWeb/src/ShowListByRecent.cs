@@ -25,9 +25,9 @@ namespace EtiVo.Web
 				{
 					count = -1;
 				}
-				else
+				else if (!int.TryParse(targetShowCount, NumberStyles.Integer, CultureInfo.InvariantCulture, out count))
 				{
-					count = int.Parse(targetShowCount, CultureInfo.InvariantCulture);
+					count = 20;
 				}
 			}
 

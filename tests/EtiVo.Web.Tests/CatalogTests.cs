@@ -38,6 +38,18 @@ namespace EtiVo.Web.Tests
 		}
 
 		[Fact]
+		public void TitleIndexKeepsTitlesThatDifferOnlyInCase()
+		{
+			using (Site own = new Site(Site.SampleData.Replace("Progress=\"0%\">", "Progress=\"0%\"><Show><ShowName>NOVA-1</ShowName><Title>NOVA</Title>"
+				+ "<ShowType>Episode</ShowType><FinishDate>2026-11-12T01:00:00</FinishDate><ItemStatus>Complete</ItemStatus></Show>")))
+			{
+				string page = own.Get("EtiVoCatalog.aspx");
+				Assert.Contains("<a href=\"ShowListByTitle.aspx?Title=Nova\">Nova</a>", page);
+				Assert.Contains("<a href=\"ShowListByTitle.aspx?Title=NOVA\">NOVA</a>", page);
+			}
+		}
+
+		[Fact]
 		public void PersonalizeStoresCookieThatHidesSectionsAndLimitsRecentCount()
 		{
 			Dictionary<string, string> form = Site.HiddenFields(site.Get("PersonalizationControl.aspx"));

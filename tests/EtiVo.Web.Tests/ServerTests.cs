@@ -57,6 +57,15 @@ namespace EtiVo.Web.Tests
 			Match upTime = Regex.Match(site.Get("EtiVoStatus.aspx"), "<td id=\"upTimeCell\">0 days, 00:00:(\\d\\d)</td>");
 			Assert.True(upTime.Success);
 			Assert.InRange(int.Parse(upTime.Groups[1].Value), 5, watch.Elapsed.TotalSeconds - 2);
+
+			// A service that is down for a moment after the restart is waited for.
+			site.Send("ServiceOperation.aspx");
+			System.Threading.Tasks.Task<HttpResponseMessage> restart = System.Threading.Tasks.Task.Run(() => site.Send("Restart.aspx"));
+			System.Threading.Thread.Sleep(2000);
+			site.Send("ServiceOperation.aspx?operation=StopService");
+			System.Threading.Thread.Sleep(5000);
+			site.Send("ServiceOperation.aspx?operation=StartService");
+			Assert.Equal("EtiVoStatus.aspx", site.Location(restart.Result));
 		}
 	}
 
