@@ -3,7 +3,7 @@
 # fastcgi port is the next one). ETIVO_DATA names the stand-in's data file. Ends both on exit.
 set -eu
 here=$(cd "$(dirname "$0")" && pwd)
-root="$here/001_EtiVoWeb/src"
+root="$here/EtiVo.Web"
 PORT=${PORT:-8080}
 fcgi=$((PORT + 1))
 export ETIVO_DATA=${ETIVO_DATA:-$here/stubs/EtiVo.Service.Api/EtiVoData.xml}
