@@ -68,14 +68,14 @@ namespace EtiVo.Web{
 		{
 			string linkString = string.Format(
 				CultureInfo.InvariantCulture,
-				"EditAutoTiVo.aspx?{0}={1}", "id", HttpUtility.UrlEncode(item.Id));
+				"EditAutoTiVo.aspx?{0}={1}", QueryStrings.Id, HttpUtility.UrlEncode(item.Id));
 			AddActionImage(linkString, "images/Edit.GIF", "Edit the AutoTiVo entry", cell);
 		}
 		private void AddDeleteLink(Eti.AutoTiVoEntry item, HtmlTableCell cell)
 		{
 			string linkString = string.Format(
 				CultureInfo.InvariantCulture,
-				"RemoveAutoTiVo.aspx?{0}={1}", "id", HttpUtility.UrlEncode(item.Id));
+				"RemoveAutoTiVo.aspx?{0}={1}", QueryStrings.Id, HttpUtility.UrlEncode(item.Id));
 			AddActionImage(linkString, "images/Delete.gif", "Delete the AutoTiVo entry", cell);
 		}
 		/// <summary>
@@ -86,14 +86,14 @@ namespace EtiVo.Web{
 		{
 			string linkString = string.Format(
 				CultureInfo.InvariantCulture,
-				"MoveAutoTiVo.aspx?{0}={1}&{2}={3}", "id", HttpUtility.UrlEncode(item.Id), "MoveTo", item.Index - 1);
+				"MoveAutoTiVo.aspx?{0}={1}&{2}={3}", QueryStrings.Id, HttpUtility.UrlEncode(item.Id), QueryStrings.MoveTo, item.Index - 1);
 			AddActionImage(linkString, "images/up_arrow.png", "Move the entry up", cell);
 		}
 		private void AddDownArrow(Eti.AutoTiVoEntry item, HtmlTableCell cell)
 		{
 			string linkString = string.Format(
 				CultureInfo.InvariantCulture,
-				"MoveAutoTiVo.aspx?{0}={1}&{2}={3}", "id", HttpUtility.UrlEncode(item.Id), "MoveTo", item.Index + 1);
+				"MoveAutoTiVo.aspx?{0}={1}&{2}={3}", QueryStrings.Id, HttpUtility.UrlEncode(item.Id), QueryStrings.MoveTo, item.Index + 1);
 			AddActionImage(linkString, "images/down_arrow.png", "Move the entry down.", cell);
 		}
 		/// <summary>
@@ -104,8 +104,8 @@ namespace EtiVo.Web{
 		{
 			using (Eti.EtiVoServer server = CreateEtiVoServer())
 			{
-				string queueallString = Request.Form["queueall"];
-				string autoTiVoString = Request.Form["AutoTivo"];
+				string queueallString = Request.Form[QueryStrings.QueueAllByDefault];
+				string autoTiVoString = Request.Form[QueryStrings.AutoTivo];
 				// Null means the field was not posted and is left unchanged; otherwise the field
 				// is true only when it equals true.ToString(), that is "True".
 				Object queueAll = queueallString == null ? null : (Object)(queueallString == true.ToString());

@@ -91,12 +91,12 @@ namespace EtiVo.Web{
 		{
 			get
 			{
-				XmlNodeList nodes = m_skin.SelectNodes("CssList" + "/" + "Css");
+				XmlNodeList nodes = m_skin.SelectNodes(SkinSchema.Elements.CssList + "/" + SkinSchema.Elements.Css);
 				string [] names = new string[nodes.Count];
 				int index=0;
 				foreach(XmlElement e in nodes)
 				{
-					names[index ++] = e.GetAttribute("href");
+					names[index ++] = e.GetAttribute(SkinSchema.Attributes.HRef);
 				}
 				return names;
 			}
@@ -113,8 +113,8 @@ namespace EtiVo.Web{
 			width=height=null;
 			// The id is inserted into the XPath unescaped, so an id containing a double quote
 			// breaks the selector.
-			string selector = "ImageList" + "/" + "Image"
-				+ "[@" + "id" + "=\"" + id + "\"]";
+			string selector = SkinSchema.Elements.ImageList + "/" + SkinSchema.Elements.Image
+				+ "[@" + SkinSchema.Attributes.Id + "=\"" + id + "\"]";
 			XmlElement image = (XmlElement)TopElement.SelectSingleNode(selector);
 			// An unknown id returns null with null width and height.
 			if (image == null)
@@ -123,7 +123,7 @@ namespace EtiVo.Web{
 			}
 			width = image.GetAttribute(EtiVoSkin.Attributes.Width);
 			height = image.GetAttribute(EtiVoSkin.Attributes.Height);
-			return image.GetAttribute("src");
+			return image.GetAttribute(SkinSchema.Attributes.Src);
 		}
 		public string GetImageById(string id)
 		{

@@ -80,7 +80,7 @@ namespace EtiVo.Web
 		private void AddEncodeLink(HtmlGenericControl linksDiv,string showId,string sourceName,string text)
 		{
 			HtmlAnchor lnk = new HtmlAnchor();
-			string href = string.Format(System.Globalization.CultureInfo.InvariantCulture,"ShowOperation.aspx?{0}={1}&{2}={3}&{4}={5}","encodeShows","",System.Web.HttpUtility.UrlEncode(showId),"true","VideoSource",System.Web.HttpUtility.UrlEncode(sourceName));
+			string href = string.Format(System.Globalization.CultureInfo.InvariantCulture,"ShowOperation.aspx?{0}={1}&{2}={3}&{4}={5}",QueryStrings.EncodeShows,"",System.Web.HttpUtility.UrlEncode(showId),"true",QueryStrings.VideoSource,System.Web.HttpUtility.UrlEncode(sourceName));
 			lnk.HRef = href;
 			lnk.InnerText = text;
 			
@@ -96,13 +96,13 @@ namespace EtiVo.Web
 			switch(method)
 			{
 				case DeleteMethod.ReencodeShow:
-					methodStr = "deleteShows";
+					methodStr = QueryStrings.DeleteShows;
 					break;
 				case DeleteMethod.PreventCurrentRecording:
-					methodStr = "deleteShowsSpec";
+					methodStr = QueryStrings.DeleteShowsSpec;
 					break;
 				case DeleteMethod.PreventShowPermanent:
-					methodStr = "deleteShowsPerm";
+					methodStr = QueryStrings.DeleteShowsPerm;
 					break;
 			}
 
@@ -118,9 +118,9 @@ namespace EtiVo.Web
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string displayShowName = Request.QueryString["ShowName"];
+			string displayShowName = Request.QueryString[QueryStrings.ShowName];
 
-			string videoSource = Request.QueryString["VideoSource"];
+			string videoSource = Request.QueryString[QueryStrings.VideoSource];
 
 			bool showRecorded = Utils.IsNullOrEmpty(videoSource);
 			using(EtiVoServer api = CreateEtiVoServer())
@@ -221,7 +221,7 @@ namespace EtiVo.Web
 						this.linksTable.Rows.Add(row);			
 					}
 
-					string movieLink = string.Format(System.Globalization.CultureInfo.InvariantCulture,"MovieViewer.aspx?{0}={1}","url",System.Web.HttpUtility.UrlEncode(firstHttpUrl));
+					string movieLink = string.Format(System.Globalization.CultureInfo.InvariantCulture,"MovieViewer.aspx?{0}={1}",QueryStrings.Url,System.Web.HttpUtility.UrlEncode(firstHttpUrl));
 					this.viewMovieLink.HRef = movieLink;
 
 					if(item.IsPreviewImagesReady == false)

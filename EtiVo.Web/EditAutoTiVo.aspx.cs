@@ -45,8 +45,8 @@ namespace EtiVo.Web
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string idValue = Request.QueryString["id"];
-			string messageValue = Request.QueryString["msg"];
+			string idValue = Request.QueryString[QueryStrings.Id];
+			string messageValue = Request.QueryString[QueryStrings.Message];
 
 			this.message.Visible = messageValue != null;
 			this.message.InnerText = messageValue;

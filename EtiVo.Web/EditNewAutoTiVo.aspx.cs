@@ -25,14 +25,14 @@ namespace EtiVo.Web
 			string source = string.Empty;
 			bool include = true;
 
-			string id = Request.QueryString["id"];
-			string wmeFile = Request.QueryString["wmefile"];
+			string id = Request.QueryString[QueryStrings.Id];
+			string wmeFile = Request.QueryString[QueryStrings.WmeFile];
 
 			Utils.ReadFilter(Request.QueryString,ref title,ref episode,ref channel,ref airdate,ref airdateend,ref completedate,ref completedateend,ref source,ref include);
 
-			string active = Request.QueryString["active"];
+			string active = Request.QueryString[QueryStrings.Active];
 
-			string redirectQueryString = string.Format(System.Globalization.CultureInfo.InvariantCulture,"EditAutoTiVo.aspx?{0}={1}","id",System.Web.HttpUtility.UrlEncode(Request.QueryString["id"]));
+			string redirectQueryString = string.Format(System.Globalization.CultureInfo.InvariantCulture,"EditAutoTiVo.aspx?{0}={1}",QueryStrings.Id,System.Web.HttpUtility.UrlEncode(Request.QueryString[QueryStrings.Id]));
 
 			string errorMessage = null;
 			if(Utils.IsNullOrEmpty(title) && Utils.IsNullOrEmpty(episode) && Utils.IsNullOrEmpty(channel) && Utils.IsNullOrEmpty(airdate) && Utils.IsNullOrEmpty(airdateend) && Utils.IsNullOrEmpty(completedate) && Utils.IsNullOrEmpty(completedateend) && Utils.IsNullOrEmpty(source))
@@ -98,7 +98,7 @@ namespace EtiVo.Web
 			}
 			else if(errorMessage != null)
 			{
-				string newUrl = string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}&{1}={2}",redirectQueryString,"msg",System.Web.HttpUtility.UrlEncode(errorMessage));
+				string newUrl = string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}&{1}={2}",redirectQueryString,QueryStrings.Message,System.Web.HttpUtility.UrlEncode(errorMessage));
 				Response.Redirect(newUrl,true);
 			}
 		}

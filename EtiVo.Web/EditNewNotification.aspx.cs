@@ -15,15 +15,15 @@ namespace EtiVo.Web
 	{
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string id = Request.QueryString["nid"];
-			string title = Request.QueryString["ShowName"];
-			string episode = Request.QueryString["episode"];
-			string notificationOptions = Request.QueryString["notificationOptions"];
-			string active = Request.QueryString["active"];
-			string email = Request.QueryString["email"];
-			string channel = Request.QueryString["channel"];
+			string id = Request.QueryString[QueryStrings.NotificationId];
+			string title = Request.QueryString[QueryStrings.ShowName];
+			string episode = Request.QueryString[QueryStrings.Episode];
+			string notificationOptions = Request.QueryString[QueryStrings.NotificationOptions];
+			string active = Request.QueryString[QueryStrings.Active];
+			string email = Request.QueryString[QueryStrings.Email];
+			string channel = Request.QueryString[QueryStrings.Channel];
 
-			string redirectQueryString = string.Format(System.Globalization.CultureInfo.InvariantCulture,"EditNotification.aspx?{0}={1}","nid",System.Web.HttpUtility.UrlEncode(Request.QueryString["nid"]));
+			string redirectQueryString = string.Format(System.Globalization.CultureInfo.InvariantCulture,"EditNotification.aspx?{0}={1}",QueryStrings.NotificationId,System.Web.HttpUtility.UrlEncode(Request.QueryString[QueryStrings.NotificationId]));
 
 			string errorMessage = null;
 			if(title == null || title == string.Empty)
@@ -80,7 +80,7 @@ namespace EtiVo.Web
 			}
 			else if(errorMessage != null)
 			{
-				string newUrl = string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}&{1}={2}",redirectQueryString,"msg",System.Web.HttpUtility.UrlEncode(errorMessage));
+				string newUrl = string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}&{1}={2}",redirectQueryString,QueryStrings.Message,System.Web.HttpUtility.UrlEncode(errorMessage));
 				Response.Redirect(newUrl,true);
 			}
 		}

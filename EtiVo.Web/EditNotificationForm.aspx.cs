@@ -26,8 +26,8 @@ namespace EtiVo.Web
 		protected System.Web.UI.HtmlControls.HtmlTable entrySection;
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string idValue = Request.QueryString["nid"];
-			string messageValue = Request.QueryString["msg"];
+			string idValue = Request.QueryString[QueryStrings.NotificationId];
+			string messageValue = Request.QueryString[QueryStrings.Message];
 
 			this.message.Visible = messageValue != null;
 			this.message.InnerText = messageValue;

@@ -14,7 +14,7 @@ namespace EtiVo.Web
 
         private void Page_Load(object sender, EventArgs e)
         {
-	        string sortField = Request.QueryString["sort"];
+	        string sortField = Request.QueryString[QueryStrings.Sort];
 	        ReadyShows finishedShows = (ReadyShows)FindControl("readyShows");
 
 	        using (EtiVo.Service.Api.EtiVoServer server = CreateEtiVoServer())

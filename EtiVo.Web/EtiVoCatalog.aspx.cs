@@ -28,9 +28,9 @@ namespace EtiVo.Web
 	        {
 		        // Bind Recently Completed Shows
 
-                if (GetSetting("DispRecent", bool.TrueString) == bool.TrueString)
+                if (GetSetting(Constants.DisplayRecentlyEncoded, bool.TrueString) == bool.TrueString)
                 {
-                    string recentShowLimit = GetSetting("RecentShowCount", "10");
+                    string recentShowLimit = GetSetting(Constants.RecentShowCount, "10");
                     int count = 10;
                     try
                     {
@@ -47,10 +47,10 @@ namespace EtiVo.Web
 		        // Bind TiVoShows/Movies/Other
                 EtiVo.Service.Api.QueueListResult list = (EtiVo.Service.Api.QueueListResult) server.QueryFinishedList(null, null, EtiVo.Service.Api.EtiVoServer.InvalidQueryNumber, "FINISHDATE", false, EtiVo.Service.Api.EtiVoServer.InvalidQueryNumber, EtiVo.Service.Api.EtiVoServer.InvalidQueryNumber);
 
-                if (GetSetting("DispTV", bool.TrueString) == bool.TrueString)
+                if (GetSetting(Constants.DisplayPopularTVShows, bool.TrueString) == bool.TrueString)
 		            tvInfo.List = list.List;
 
-                if (GetSetting("DispMovies", bool.TrueString) == bool.TrueString)
+                if (GetSetting(Constants.DisplayMovies, bool.TrueString) == bool.TrueString)
 		            moviesInfo.List = list.List;
 
 		        // Bind TiVo Titles

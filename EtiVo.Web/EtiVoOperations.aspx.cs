@@ -25,7 +25,7 @@ namespace EtiVo.Web
 
             string message = "";
 
-            bool resetAutoTiVo = qs.Get("resetautotivo") != null;
+            bool resetAutoTiVo = qs.Get(QueryStrings.ResetAutoTiVo) != null;
             if (resetAutoTiVo)
             {
                 using (EtiVo.Service.Api.EtiVoServer server = CreateEtiVoServer())

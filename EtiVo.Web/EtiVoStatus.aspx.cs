@@ -45,8 +45,8 @@ namespace EtiVo.Web
 		    using (EtiVo.Service.Api.EtiVoServer server = CreateEtiVoServer())
 		    {
 			    // Turn AutoTivo off/on if requested
-                string autoTivoSet = Request.QueryString["AutoTivo"];
-                string refreshString = Request.QueryString["refreshrate"];
+                string autoTivoSet = Request.QueryString[QueryStrings.AutoTivo];
+                string refreshString = Request.QueryString[QueryStrings.RefreshRate];
                 this.m_refreshRate = "-1";
                 if (refreshString != null)
                 {
@@ -60,7 +60,7 @@ namespace EtiVo.Web
                 }
                 
                 if (autoTivoSet != null)
-				    server.SetAutoTivo(autoTivoSet == "true");
+				    server.SetAutoTivo(autoTivoSet == QueryStrings.AutoTivoOn);
 
 			    // Get Auto Tivo Info
 			    EtiVo.Service.Api.AutoTivoResult autoTivoResult = (EtiVo.Service.Api.AutoTivoResult) server.GetAutoTivo();
@@ -72,13 +72,13 @@ namespace EtiVo.Web
 			    if (autoTivoResult.On)
 			    {
 				    statusMessage = "AutoTivo is currently running - shows will be encoded automatically.";
-				    linkAddress = string.Format(CultureInfo.InvariantCulture, "EtiVoStatus.aspx?{0}={1}", "AutoTivo", "false");
+				    linkAddress = string.Format(CultureInfo.InvariantCulture, "EtiVoStatus.aspx?{0}={1}", QueryStrings.AutoTivo, QueryStrings.AutoTivoOff);
 				    linkText = "Turn AutoTivo off";
 			    }
 			    else
 			    {
 				    statusMessage = "AutoTivo is currently disabled.";
-				    linkAddress = string.Format(CultureInfo.InvariantCulture, "EtiVoStatus.aspx?{0}={1}", "AutoTivo", "true");
+				    linkAddress = string.Format(CultureInfo.InvariantCulture, "EtiVoStatus.aspx?{0}={1}", QueryStrings.AutoTivo, QueryStrings.AutoTivoOn);
 				    linkText = "Turn AutoTivo on";
 			    }
 

@@ -40,7 +40,7 @@ namespace EtiVo.Web
 
             string address = "RecordRequest.aspx";
 
-            string strRecordRequest = string.Format(CultureInfo.InvariantCulture, "{0}?{1}={2}&{3}={4}", address, "record", HttpUtility.UrlEncode(show), "returnpage", "EtiVoStatus.aspx");
+            string strRecordRequest = string.Format(CultureInfo.InvariantCulture, "{0}?{1}={2}&{3}={4}", address, QueryStrings.Record, HttpUtility.UrlEncode(show), QueryStrings.ReturnPage, "EtiVoStatus.aspx");
             return strRecordRequest;
         }
 

@@ -50,9 +50,9 @@ namespace EtiVo.Web
         {
             HtmlTable table = new HtmlTable();
 
-            HtmlTableCell tabCell = AddRow(table, "Title", "filtertitle");
+            HtmlTableCell tabCell = AddRow(table, "Title", QueryStrings.FilterTitle);
             HtmlSelect selectName = new HtmlSelect();
-            selectName.ID = "filtertitle";
+            selectName.ID = QueryStrings.FilterTitle;
             EtiVo.Service.Api.TitleListResult titleResult = (EtiVo.Service.Api.TitleListResult) server.GetTitles();
             foreach (EtiVo.Service.Api.TitleItem item in titleResult.List)
             {
@@ -61,10 +61,10 @@ namespace EtiVo.Web
             tabCell.Controls.Add(new System.Web.UI.LiteralControl("<br>"));
             tabCell.Controls.Add(selectName);
 
-            AddRow(table, "Episode", "filterepisode");
-            AddRow(table, "Channel", "filterchannel");
-            AddRow(table, "AirDate", "filterairstart", "filterairend");
-            AddRow(table, "CompleteDate", "filtercompstart", "filtercompend");
+            AddRow(table, "Episode", QueryStrings.FilterEpisode);
+            AddRow(table, "Channel", QueryStrings.FilterChannel);
+            AddRow(table, "AirDate", QueryStrings.FilterAirDateStart, QueryStrings.FilterAirDateEnd);
+            AddRow(table, "CompleteDate", QueryStrings.FilterCompleteDateStart, QueryStrings.FilterCompleteDateEnd);
             {
                 HtmlTableRow row = new HtmlTableRow();
                 table.Rows.Add(row);
@@ -75,7 +75,7 @@ namespace EtiVo.Web
 
                 tabCell = new HtmlTableCell();
                 selectName = new HtmlSelect();
-                selectName.Name = "filterinclude";
+                selectName.Name = QueryStrings.FilterInclude;
                 AddOption(selectName, "Include shows that fit", bool.TrueString);
                 AddOption(selectName, "Exclude shows that fit", bool.FalseString);
                 tabCell.Controls.Add(selectName);

@@ -19,8 +19,8 @@ namespace EtiVo.Web
 
 	    private void Page_Load(object sender, System.EventArgs e)
 	    {
-		    string sort = Request.QueryString["sort"];
-		    string searchString = Request.QueryString["search"];
+		    string sort = Request.QueryString[QueryStrings.Sort];
+		    string searchString = Request.QueryString[QueryStrings.Search];
             ReadyShows readyShows = (ReadyShows)FindControl("readyShows");
 
             search.Value = searchString;

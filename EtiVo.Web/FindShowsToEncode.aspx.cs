@@ -43,19 +43,19 @@ namespace EtiVo.Web
 
         private string GetRefreshLink(int seconds)
         {
-            string videoSource = Request.QueryString["VideoSource"];
+            string videoSource = Request.QueryString[QueryStrings.VideoSource];
             string destination = "FindShowsToEncode.aspx?";
             if (!Utils.IsNullOrEmpty(videoSource))
-                destination += "VideoSource=" + HttpUtility.UrlEncode(videoSource) + "&";
+                destination += QueryStrings.VideoSource + "=" + HttpUtility.UrlEncode(videoSource) + "&";
             if (seconds > 0)
-                destination += "refreshrate=" + HttpUtility.UrlEncode((seconds*1000).ToString()) + "&";
+                destination += QueryStrings.RefreshRate + "=" + HttpUtility.UrlEncode((seconds*1000).ToString()) + "&";
             return destination;
         }
 
         private void Page_Load(object sender, System.EventArgs e)
         {
-            string searchString = Request.QueryString["search"];
-            string refreshString = Request.QueryString["refreshrate"];
+            string searchString = Request.QueryString[QueryStrings.Search];
+            string refreshString = Request.QueryString[QueryStrings.RefreshRate];
             try
             {
                 m_refresh = int.Parse(refreshString);
@@ -67,7 +67,7 @@ namespace EtiVo.Web
             if (searchString != null)
                 search.Value = searchString;
 
-            string videoSource = Request.QueryString["VideoSource"];
+            string videoSource = Request.QueryString[QueryStrings.VideoSource];
 
             if (!Utils.IsNullOrEmpty(videoSource))
                 VideoSourceAlt.Value = VideoSource.Value = videoSource;
@@ -95,7 +95,7 @@ namespace EtiVo.Web
                     bool chosen = string.Compare(videoSource, item.Name, true) == 0;
                     HtmlTableRow row = new HtmlTableRow();
                     videoSourcesTable.Rows.Add(row);
-                    string link = string.Format("FindShowsToEncode.aspx?{0}={1}", "VideoSource", HttpUtility.UrlEncode(item.Name));
+                    string link = string.Format("FindShowsToEncode.aspx?{0}={1}", QueryStrings.VideoSource, HttpUtility.UrlEncode(item.Name));
                     row.Cells.Add(ModifyCell(Utils.GetCell(item.Name, link), chosen));
                     row.Cells.Add(ModifyCell(Utils.GetCell(item.Type), chosen));
                     HtmlTableCell cell = (ModifyCell(Utils.GetCell(item.SourceStatus.ToString()), chosen));

@@ -40,14 +40,13 @@ namespace EtiVo.Web
 		#endregion
 
 		/// <summary>
-		/// Encoded because the query value is written into the page's markup. The literal key has
-		/// the same text as QueryStrings.Url, so both must change together.
+		/// Encoded because the query value is written into the page's markup.
 		/// </summary>
 		public string MovieUrl
 		{
 			get
 			{
-				string url = Request.QueryString["url"];
+				string url = Request.QueryString[QueryStrings.Url];
 				return HttpUtility.HtmlEncode(url);
 			}
 		}

@@ -45,16 +45,14 @@ namespace EtiVo.Web
 
 		private void submit_Click(object sender, System.EventArgs e)
 		{
-			// Keys written here are the names PreRender reads back through GetSetting, so rename
-			// them in both places.
-			HttpCookie cook = new HttpCookie("EtiVoSettings");
-			cook.Values["lpi"] = showListPreviewImages.SelectedValue;
+			HttpCookie cook = new HttpCookie(Constants.Settings);
+			cook.Values[Constants.ListPreviewImage] = showListPreviewImages.SelectedValue;
 			// Stores "True" or "False"; any selected value other than exactly bool.TrueString is
 			// saved as "False".
-			cook.Values["DispRecent"] = (showRecentlyEncoded.SelectedValue == bool.TrueString).ToString();
-			cook.Values["DispTV"] = (showPopularTV.SelectedValue == bool.TrueString).ToString();
-			cook.Values["DispMovies"] = (showMovies.SelectedValue == bool.TrueString).ToString();
-			cook.Values["RecentShowCount"] = countRecentShows.Text;
+			cook.Values[Constants.DisplayRecentlyEncoded] = (showRecentlyEncoded.SelectedValue == bool.TrueString).ToString();
+			cook.Values[Constants.DisplayPopularTVShows] = (showPopularTV.SelectedValue == bool.TrueString).ToString();
+			cook.Values[Constants.DisplayMovies] = (showMovies.SelectedValue == bool.TrueString).ToString();
+			cook.Values[Constants.RecentShowCount] = countRecentShows.Text;
 			// MaxValue expiry makes the cookie persistent rather than ending with the browser
 			// session.
 			cook.Expires = DateTime.MaxValue;
@@ -67,11 +65,11 @@ namespace EtiVo.Web
 			// Display flags default to true and the count to 10.
 			if (!IsPostBack)
 			{
-				showListPreviewImages.SelectedValue = this.GetSetting("lpi");
-				showRecentlyEncoded.SelectedValue = (this.GetSetting("DispRecent",true.ToString()) == bool.TrueString).ToString();
-				showPopularTV.SelectedValue = (this.GetSetting("DispTV", true.ToString()) == bool.TrueString).ToString();
-				showMovies.SelectedValue = (this.GetSetting("DispMovies", true.ToString()) == bool.TrueString).ToString();
-				countRecentShows.Text = this.GetSetting("RecentShowCount","10");
+				showListPreviewImages.SelectedValue = this.GetSetting(Constants.ListPreviewImage);
+				showRecentlyEncoded.SelectedValue = (this.GetSetting(Constants.DisplayRecentlyEncoded,true.ToString()) == bool.TrueString).ToString();
+				showPopularTV.SelectedValue = (this.GetSetting(Constants.DisplayPopularTVShows, true.ToString()) == bool.TrueString).ToString();
+				showMovies.SelectedValue = (this.GetSetting(Constants.DisplayMovies, true.ToString()) == bool.TrueString).ToString();
+				countRecentShows.Text = this.GetSetting(Constants.RecentShowCount,"10");
 			}
 		}
 	}

@@ -39,9 +39,6 @@ namespace EtiVo.Web
 		public const string Operation = "operation";
 		public const string RefreshRate = "refreshrate";
 
-		/// <summary>
-		/// MovieViewer reads the literal "url" rather than this constant.
-		/// </summary>
 		public const string Url = "url";
 
         public const string Title = "Title";

@@ -292,7 +292,7 @@ namespace EtiVo.Web
 			if (AllowSorting)
 			{
 				string link = string.Format(CultureInfo.InvariantCulture, "{0}{3}{1}={2}", 
-					TargetPage, "sort", HttpUtility.UrlEncode(name), TargetPage.IndexOf('?') < 0 ? "?" : "&");
+					TargetPage, QueryStrings.Sort, HttpUtility.UrlEncode(name), TargetPage.IndexOf('?') < 0 ? "?" : "&");
 				ret = GetCell(name, link, "th");
 			}
 			else
@@ -412,11 +412,11 @@ namespace EtiVo.Web
 				if (ShowEpisode)
 				{
 					string url = string.Format(CultureInfo.InvariantCulture, 
-						"DisplayShowInfo.aspx?{0}={1}", "ShowName",
+						"DisplayShowInfo.aspx?{0}={1}", QueryStrings.ShowName,
 						HttpUtility.UrlEncode(item.ShowName));
 					if (!Utils.IsNullOrEmpty(SourceName))
 					{
-						url += "&VideoSource=" + HttpUtility.UrlEncode(SourceName);
+						url += "&" + QueryStrings.VideoSource + "=" + HttpUtility.UrlEncode(SourceName);
 					}
 					string episode = item.Episode;
 					if (episode == string.Empty || episode == null)

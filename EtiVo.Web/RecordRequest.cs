@@ -16,7 +16,7 @@ namespace EtiVo.Web
 		protected System.Web.UI.HtmlControls.HtmlGenericControl recordedShow;
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string recordShow = Request.QueryString["record"];
+			string recordShow = Request.QueryString[QueryStrings.Record];
 			if (recordShow == null)
 			{
 				return;
@@ -60,7 +60,7 @@ namespace EtiVo.Web
 
 		public string GetReturnPage()
 		{
-			string ret = Request.QueryString["returnpage"];
+			string ret = Request.QueryString[QueryStrings.ReturnPage];
 			if (IsLocalUrl(ret))
 			{
 				return ret;

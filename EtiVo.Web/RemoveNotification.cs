@@ -13,7 +13,7 @@ namespace EtiVo.Web
 	{
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string id = Request.QueryString["nid"];
+			string id = Request.QueryString[QueryStrings.NotificationId];
 			if (id != null)
 			{
 				using (EtiVo.Service.Api.EtiVoServer server = CreateEtiVoServer())

@@ -23,19 +23,19 @@ namespace EtiVo.Web
 			string operation;
 			if (stat == ServiceStatus.Stopped)
 			{
-				operation = "StartService";
+				operation = QueryStrings.StartService;
 				operationLink.InnerText = "Start the service.";
 			}
 			else
 			{
-				operation = "StopService";
+				operation = QueryStrings.StopService;
 				operationLink.InnerText = "Stop the service.";
 			}
 			string opurl = string.Format(
 				CultureInfo.InvariantCulture,
 				"ServiceOperation.aspx?{0}={1}&{2}={3}",
-				"operation", operation,
-				"returnpage", HttpUtility.UrlEncode(Attributes["ReturnPage"]));
+				QueryStrings.Operation, operation,
+				QueryStrings.ReturnPage, HttpUtility.UrlEncode(Attributes["ReturnPage"]));
 			operationLink.HRef = opurl;
 		}
 

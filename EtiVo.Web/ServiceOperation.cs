@@ -13,15 +13,15 @@ namespace EtiVo.Web
 	{
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string returnpage = Request.QueryString["returnpage"];
-			string op = Request.QueryString["operation"];
+			string returnpage = Request.QueryString[QueryStrings.ReturnPage];
+			string op = Request.QueryString[QueryStrings.Operation];
 			try
 			{
-				if (op == "StartService")
+				if (op == QueryStrings.StartService)
 				{
 					EtiVoServer.StartService();
 				}
-				else if (op == "StopService")
+				else if (op == QueryStrings.StopService)
 				{
 					EtiVoServer.StopService();
 				}

@@ -17,7 +17,7 @@ namespace EtiVo.Web
 		{
 		
 			// number of recent shows to list
-			string targetShowCount = Request.QueryString["recentCount"];
+			string targetShowCount = Request.QueryString[QueryStrings.RecentCount];
 			int count = 20;
 			if (targetShowCount != string.Empty && targetShowCount != null)
 			{

@@ -34,17 +34,17 @@ namespace EtiVo.Web
 			// The show name is URL-encoded and used as the parameter name; the "abort" key is sent
 			// with an empty value, so the target page reads the operation and the show from the
 			// query keys.
-			return string.Format(CultureInfo.InvariantCulture, "ShowOperation.aspx?{0}=&{1}=true", "abort", HttpUtility.UrlEncode(show));
+			return string.Format(CultureInfo.InvariantCulture, "ShowOperation.aspx?{0}=&{1}=true", QueryStrings.Abort, HttpUtility.UrlEncode(show));
 		}
 
 		static public string GetLinkToShow(string show)
 		{
-			return string.Format(CultureInfo.InvariantCulture, "DisplayShowInfo.aspx?{0}={1}", "ShowName", HttpUtility.UrlEncode(show));
+			return string.Format(CultureInfo.InvariantCulture, "DisplayShowInfo.aspx?{0}={1}", QueryStrings.ShowName, HttpUtility.UrlEncode(show));
 		}
 
 		static public string GetLinkToShowsByTitle(string title)
 		{
-			return string.Format(CultureInfo.InvariantCulture, "ShowListByTitle.aspx?{0}={1}", "Title", HttpUtility.UrlEncode(title));
+			return string.Format(CultureInfo.InvariantCulture, "ShowListByTitle.aspx?{0}={1}", QueryStrings.Title, HttpUtility.UrlEncode(title));
 		}
 
 		static public Regex LocalPathRegex
@@ -135,17 +135,17 @@ namespace EtiVo.Web
 			ref string airStart, ref string airEnd, ref string completeStart, ref string completeEnd, 
 			ref string sourceName, ref bool include)
 		{
-			title = coll["filtertitle"];
-			episode = coll["filterepisode"];
-			channel = coll["filterchannel"];
-			airStart = coll["filterairstart"];
-			airEnd = coll["filterairend"];
-			completeStart = coll["filtercompstart"];
-			completeEnd = coll["filtercompend"];
-			string inc = coll["filterinclude"];
+			title = coll[QueryStrings.FilterTitle];
+			episode = coll[QueryStrings.FilterEpisode];
+			channel = coll[QueryStrings.FilterChannel];
+			airStart = coll[QueryStrings.FilterAirDateStart];
+			airEnd = coll[QueryStrings.FilterAirDateEnd];
+			completeStart = coll[QueryStrings.FilterCompleteDateStart];
+			completeEnd = coll[QueryStrings.FilterCompleteDateEnd];
+			string inc = coll[QueryStrings.FilterInclude];
 			// Only the exact text "True" sets include; "true" or a missing key gives false.
 			include = (inc == Boolean.TrueString);
-			sourceName = coll["sourcename"];
+			sourceName = coll[QueryStrings.FilterSourceName];
 		}
 
 		static public void FillSelectWithWmeFiles(EtiVoServer server, HtmlSelect select, bool useDefault)
@@ -293,7 +293,7 @@ namespace EtiVo.Web
 			// operation keys carry empty values.
 			return string.Format(CultureInfo.InvariantCulture,
 				"ShowOperation.aspx?{0}=&{1}=&{2}=true", 
-				"ban", "deleteShowsSpec", HttpUtility.UrlEncode(showName));
+				QueryStrings.Ban, QueryStrings.DeleteShowsSpec, HttpUtility.UrlEncode(showName));
 		}
 	}
 }
