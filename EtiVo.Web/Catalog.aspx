@@ -22,7 +22,7 @@
 <td valign="top">
 <EtiVo:EtiVoPanel id="EtiVoPanel2" runat="server">
 <div>TV titles</div>
-<EtiVo:TitleListControl id="ShowListControl1" runat="server" TitleVisible="true" CountVisible="true"></EtiVo:TitleListControl>
+<EtiVo:TitleListControl id="popularTitleList" runat="server" TitleVisible="true" CountVisible="true"></EtiVo:TitleListControl>
 </EtiVo:EtiVoPanel>
 </td>
 </tr>

@@ -16,7 +16,7 @@ namespace EtiVo.Web{
 		protected EtiVo.Web.Controls.ShowListControl recentTvShowList;
 		protected EtiVo.Web.Controls.EtiVoPanel upperLeftPanel;
 		protected EtiVo.Web.Controls.EtiVoPanel EtiVoPanel2;
-		protected EtiVo.Web.Controls.TitleListControl ShowListControl1;
+		protected EtiVo.Web.Controls.TitleListControl popularTitleList;
 		protected EtiVo.Web.Controls.EtiVoPanel EtiVoPanel3;
 		protected EtiVo.Web.Controls.EtiVoPanel lowerRightPanel;
 		protected EtiVo.Web.Controls.MainMenuControl mainMenu;
@@ -59,7 +59,7 @@ namespace EtiVo.Web{
 				// first.
 				titlesParams.Ascending = false;
 				Eti.TitleListResult titlesResult = (Eti.TitleListResult)server.GetTitles(titlesParams);
-				this.ShowListControl1.TitleListResult = titlesResult;
+				this.popularTitleList.TitleListResult = titlesResult;
 
 			}
 		}

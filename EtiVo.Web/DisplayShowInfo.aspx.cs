@@ -211,8 +211,7 @@ namespace EtiVo.Web
 									break;
 							}
 							
-							string uriStr = uri.Uri;
-							div.Controls.Add(Utils.GetImageLink(img,description,uriStr));
+							div.Controls.Add(Utils.GetImageLink(img,description,uri.Uri));
 						}
 						cell = new HtmlTableCell();
 						cell.Attributes["class"] = "LinkTableTd";

@@ -56,35 +56,23 @@ namespace EtiVo.Web
 						id = result.Id;
 					}
 			
-					CodeResult codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"TITLE",title);
-					codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"EPISODENAME",episode);
-					codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"CHANNEL",channel);
-					codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"SOURCENAME",source);
+					api.SetAutoTiVoEntry(id,"TITLE",title);
+					api.SetAutoTiVoEntry(id,"EPISODENAME",episode);
+					api.SetAutoTiVoEntry(id,"CHANNEL",channel);
+					api.SetAutoTiVoEntry(id,"SOURCENAME",source);
 
-					codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"AIRSTART",airdate);
-					codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"AIREND",airdateend);
-					codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"COMPLETESTART",completedate);
-					codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"COMPLETEEND",completedateend);
+					api.SetAutoTiVoEntry(id,"AIRSTART",airdate);
+					api.SetAutoTiVoEntry(id,"AIREND",airdateend);
+					api.SetAutoTiVoEntry(id,"COMPLETESTART",completedate);
+					api.SetAutoTiVoEntry(id,"COMPLETEEND",completedateend);
 					
-					codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"ACTIVE",active.ToString());
+					api.SetAutoTiVoEntry(id,"ACTIVE",active.ToString());
 
-					codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"WMEFILE",wmeFile);
+					api.SetAutoTiVoEntry(id,"WMEFILE",wmeFile);
 
-					codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"SOURCENAME",source);
+					api.SetAutoTiVoEntry(id,"SOURCENAME",source);
 					
-					codeResult = 
-					(CodeResult)api.SetAutoTiVoEntry(id,"INCLUDE",include.ToString());
+					api.SetAutoTiVoEntry(id,"INCLUDE",include.ToString());
 
 					Response.Redirect("AutoTiVoList.aspx",true);
 				}

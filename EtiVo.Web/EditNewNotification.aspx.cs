@@ -52,20 +52,14 @@ namespace EtiVo.Web
 						id = result.Id;
 					}
 			
-					CodeResult codeResult = 
-						(CodeResult)api.SetNotificationValue(id,"TITLE",title);
-					codeResult = 
-						(CodeResult)api.SetNotificationValue(id,"EPISODENAME",episode);
-					codeResult = 
-						(CodeResult)api.SetNotificationValue(id,"CHANNEL",channel);
-					codeResult = 
-						(CodeResult)api.SetNotificationValue(id,"Email",email);
-					codeResult = 
-						(CodeResult)api.SetNotificationValue(id,"Active",active.ToString());
+					api.SetNotificationValue(id,"TITLE",title);
+					api.SetNotificationValue(id,"EPISODENAME",episode);
+					api.SetNotificationValue(id,"CHANNEL",channel);
+					api.SetNotificationValue(id,"Email",email);
+					api.SetNotificationValue(id,"Active",active.ToString());
 					if(notificationOptions != null && notificationOptions != string.Empty)
 					{
-						codeResult = 
-							(CodeResult)api.SetNotificationValue(id,"OPTIONS",notificationOptions);
+						api.SetNotificationValue(id,"OPTIONS",notificationOptions);
 					}
 
 					Response.Redirect("NotificationList.aspx",true);

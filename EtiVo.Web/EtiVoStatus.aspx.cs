@@ -40,7 +40,7 @@ namespace EtiVo.Web
 		    // Get shows from the server
 
 		    QueuedShows queuedShows = (QueuedShows)FindControl("queuedShows");
-            ReadyShows readyShows2 = new ReadyShows();
+            ReadyShows readyShows = new ReadyShows();
 		    FailedShows failedShows = (FailedShows)FindControl("failedShows");
 		    using (EtiVo.Service.Api.EtiVoServer server = CreateEtiVoServer())
 		    {
@@ -113,9 +113,9 @@ namespace EtiVo.Web
 					    displayedReadyList.Add(item);
 			    }
 
-			    readyShows2.ShowCheckBox = true;
-			    readyShows2.List = displayedReadyList;
-			    readyShows2.FillTable(readyShowsTable);
+			    readyShows.ShowCheckBox = true;
+			    readyShows.List = displayedReadyList;
+			    readyShows.FillTable(readyShowsTable);
                 failedShows.BindList(failedList);
 
 			    // *** Set up rest of page based on the low-level data received
@@ -146,9 +146,9 @@ namespace EtiVo.Web
 			    // Add Free Space Info
 			    foreach (EtiVo.Service.Api.LocationInfo info in statusResult.LocationList)
 			    {
-				    long mod = 1073741824;
+				    long bytesPerGigabyte = 1073741824;
 				    HtmlGenericControl div = new HtmlGenericControl("div");
-				    div.InnerText = string.Format("{0} - {1}gb free", info.LocationDir, info.Free / mod);
+				    div.InnerText = string.Format("{0} - {1}gb free", info.LocationDir, info.Free / bytesPerGigabyte);
 				    freeSpaceInfo.Controls.Add(div);
 			    }
 
@@ -172,8 +172,8 @@ namespace EtiVo.Web
 				    else
 				    {
                         // Newer style, uses a snippet of HTML
-					    LiteralControl play = new LiteralControl(statusResult.NewVersionHtml);
-					    newVersionStatus.Controls.Add(play);
+					    LiteralControl newVersionSnippet = new LiteralControl(statusResult.NewVersionHtml);
+					    newVersionStatus.Controls.Add(newVersionSnippet);
 				    }
 			    }
 		    }

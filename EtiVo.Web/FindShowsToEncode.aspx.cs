@@ -80,11 +80,9 @@ namespace EtiVo.Web
             refresh300.HRef = GetRefreshLink(300);
 
             EtiVo.Service.Api.EtiVoServer server = CreateEtiVoServer();
-            EtiVo.Service.Api.Result fetchResult = null;
             try
             {
-                fetchResult = server.GetNotQueuedList(videoSource, searchString);
-                EtiVo.Service.Api.QueueListResult notqueued = (EtiVo.Service.Api.QueueListResult) fetchResult;
+                EtiVo.Service.Api.QueueListResult notqueued = (EtiVo.Service.Api.QueueListResult) server.GetNotQueuedList(videoSource, searchString);
 
                 EtiVo.Service.Api.VideoSourceListResult sources = (EtiVo.Service.Api.VideoSourceListResult) server.GetVideoSourceList();
 

@@ -20,12 +20,12 @@ namespace EtiVo.Web
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			string id = Request.QueryString[QueryStrings.Id];
-			string MoveTo = Request.QueryString[QueryStrings.MoveTo];
+			string moveTo = Request.QueryString[QueryStrings.MoveTo];
 			if (id != null)
 			{
 				using (Service.Api.EtiVoServer server = CreateEtiVoServer())
 				{
-					server.SetAutoTiVoEntry(id, "MOVETO", MoveTo);
+					server.SetAutoTiVoEntry(id, "MOVETO", moveTo);
 				}
 			}
 			// Redirect ends the response by aborting the thread, so the return below is not

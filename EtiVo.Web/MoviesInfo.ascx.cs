@@ -110,9 +110,9 @@ namespace EtiVo.Web
 				titleAnchor.InnerText = group.Name;
 				
 				// The group's cell shows only its first item's description.
-				HtmlGenericControl Description = new HtmlGenericControl("div");
-				Description.InnerText = info.Description;
-				tcell.Controls.Add(Description);
+				HtmlGenericControl description = new HtmlGenericControl("div");
+				description.InnerText = info.Description;
+				tcell.Controls.Add(description);
 
 				// increment the row # modulo the max # of shows.
 				row += 1;

@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="PersonalizationControl.ascx.cs" AutoEventWireup="false" Inherits="EtiVo.Web.PersonalizationControl" %>
+<%@ Page language="c#" Codebehind="PersonalizationControl.aspx.cs" AutoEventWireup="false" Inherits="EtiVo.Web.PersonalizationControl" %>
 <html>
 <head><title>Personalize EtiVo</title></head>
 <body>

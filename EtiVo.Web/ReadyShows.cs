@@ -481,8 +481,7 @@ namespace EtiVo.Web
 									image = "images/mms-link.jpg";
 									break;
 							}
-							string href = uri.Uri;
-							div.Controls.Add(Utils.GetImageLink(image, alt, href));
+							div.Controls.Add(Utils.GetImageLink(image, alt, uri.Uri));
 						}
 						row.Cells.Add(GetCell(div));
 					}

@@ -36,8 +36,8 @@ namespace EtiVo.Web
 							break;
 						}
 					}
-					CodeResult er = (CodeResult) server.Enqueue(recordShow);
-					if (er.ResultNumber == 101)
+					CodeResult enqueueResult = (CodeResult) server.Enqueue(recordShow);
+					if (enqueueResult.ResultNumber == 101)
 					{
 						recordedStatus.InnerText = "Success!";
 					}

@@ -42,10 +42,9 @@ namespace EtiVo.Web.Controls
     /// </summary>
     string ClassNameFromSide(Sides side)
     {
-      bool b = ((this.SpecialCorners & side) == side );
-      string t = b ? "Special" : "";
-      string s = "EtiVoPanel" + t + side.ToString();
-      return s;
+      bool special = ((this.SpecialCorners & side) == side );
+      string infix = special ? "Special" : "";
+      return "EtiVoPanel" + infix + side.ToString();
     }
 
     /// <summary>
@@ -105,13 +104,13 @@ namespace EtiVo.Web.Controls
           {
             imageId += ".Special";
           }
-          string s = this.SkinInfo.GetImageById(imageId);
+          string imageUrl = this.SkinInfo.GetImageById(imageId);
           // A side the skin has no image for is left empty.
-          if(s != null)
+          if(imageUrl != null)
           {
             PNGImage img = new PNGImage();
             cell.Controls.Add(img);
-            img.ImageUrl = s;            
+            img.ImageUrl = imageUrl;            
           }
 
           if(side == Sides.Middle)

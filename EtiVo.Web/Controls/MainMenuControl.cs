@@ -130,8 +130,7 @@ namespace EtiVo.Web.Controls
       PNGImage searchImage = new PNGImage();
       searchControls.Controls.Add(searchImage);
       searchImage.CssClass = EtiVoCss.MainMenu.SearchArrow;
-      string skinImageId = SkinInfo.GetImageById("Menu.SearchArrow");
-      searchImage.ImageUrl = skinImageId;
+      searchImage.ImageUrl = SkinInfo.GetImageById("Menu.SearchArrow");
       // Clicking the arrow posts back to RaisePostBackEvent with SearchClickedEvent as the
       // argument.
       searchImage.Attributes["onclick"] = Page.GetPostBackClientEvent(

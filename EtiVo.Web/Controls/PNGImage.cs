@@ -41,14 +41,13 @@ namespace EtiVo.Web.Controls
     {
       get
       {
-        string siid = SkinImageId;
-        if (siid == null)
+        string skinImageId = SkinImageId;
+        if (skinImageId == null)
         {
           return ImageUrl;
         }
 
-        string url = this.SkinInfo.GetImageById(siid);
-        return url;
+        return this.SkinInfo.GetImageById(skinImageId);
       }
     }
 
@@ -310,7 +309,7 @@ namespace EtiVo.Web.Controls
 			System.Web.HttpBrowserCapabilities bc = this.Context.Request.Browser;
 			// Anything not matched below, including Netscape 5 and other browsers, gets the
 			// standard output.
-			int BrowserType = 0;
+			int supportType = 0;
 
 
 			//IF IE 5.5 Browser Type = 1, Netscape 5 = Type 0 , < 5 version Netscape or ie = type 2
@@ -327,7 +326,7 @@ namespace EtiVo.Web.Controls
 			{
 				return 2;
 			}
-			return BrowserType;
+			return supportType;
 		}
 
 		public void setBrowserType(int typeCode)

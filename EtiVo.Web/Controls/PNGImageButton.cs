@@ -342,7 +342,7 @@ namespace EtiVo.Web.Controls
 			HttpBrowserCapabilities bc = this.Context.Request.Browser;
 
 			// declare and init vars
-			int SupportType = 0;
+			int supportType = 0;
 
 			// IE 5.5 and above
 			if(bc.Browser.ToLower() == "ie" && Decimal.Parse(bc.Version) >= 5.5m)
@@ -364,7 +364,7 @@ namespace EtiVo.Web.Controls
 				return 2;
 			}
 
-			return SupportType;
+			return supportType;
 		}
 
 		/// <summary>
